@@ -311,7 +311,6 @@ public class mainScript : MonoBehaviour {
 		menuBgObj = GameObject.Find("Canvas/BG");
 		menuParticleObj = GameObject.Find("cameraUI/menuParticle");
 		scorecardObj = GameObject.Find("Canvas/InGame/ScorecardParent/Scorecard");
-		scorecardObj.SetActive(false);
 		scorecardParentRectTransform = GameObject.Find("Canvas/InGame/ScorecardParent").GetComponent<RectTransform>();
 		scorecardTargetPosY = scorecardParentRectTransform.anchoredPosition.y;
 		scorecardParentRectTransform.SetAnchoredPositionY(scorecardTargetPosY - (scorecardAnimValue*scorecardTargetPosY));
@@ -326,6 +325,7 @@ public class mainScript : MonoBehaviour {
 				scorecardNamesTexts[i] = GameObject.Find("Canvas/InGame/ScorecardParent/NamesGroup/NameBtn"+i+"/Text").GetComponent<Text>();
 			}
 		}
+		scorecardObj.SetActive(false);
 		bottomBlinkingTextObj = GameObject.Find("Canvas/InGame/BottomBlinkingText");
 		bottomBlinkingTextText = bottomBlinkingTextObj.GetComponent<Text>();
 		termDisplayObj = GameObject.Find("Canvas/InGame/TermDisplay");
