@@ -1,16 +1,28 @@
 using System;
 using System.Diagnostics;
 using System.IO;
+using System.Linq;
 using Xunit;
 
-// runs the start in its own process on the given commands, and returns what it printed
+// runs the start in its own process on the commands, and returns what each show printed: [0] is
+// what came before the first show, [1] the first screen, and so on
 public static class Game {
-	public static string Run(params string[] commands) => RunWithPrefs(null, commands);
+	public const string Card = "Canvas/InGame/ScorecardParent/Scorecard/";
+	public const string Tap = "down 320 400\nup 320 400\nwait 1";
 
-	public static string RunWithPrefs(string prefsFile, params string[] commands) {
-		var start = new ProcessStartInfo("dotnet") {
-			RedirectStandardInput = true, RedirectStandardOutput = true, RedirectStandardError = true,
-		};
+	// from the main menu into a game; the help screen that comes first is closed by a tap
+	public static string Start(int mode, int players, params string[] names) =>
+		$"wait 1\ncall ball setGameMode {mode}\ncall ball setPlayerCount {players}\ncall ball switchScreen EnterName\nwait 1\n"
+		+ string.Concat(names.Select((name, i) => $"type Canvas/EnterName/NamePlayer{i + 1} {name}\n")) + "call ball startGame\nwait 1\n" + Tap;
+
+	// a throw into the gutter, scored with these pins reported down by their fall triggers
+	public static string Throw(int count, int first = 0) =>
+		"down 320 100\nup 640 700\n" + string.Concat(Enumerable.Range(first, count).Select(p => $"call ball fallTriggerOnExit {p}\n")) + "wait 5";
+
+	public static string[] Run(params string[] commands) => RunWithPrefs(null, commands);
+
+	public static string[] RunWithPrefs(string prefsFile, params string[] commands) {
+		var start = new ProcessStartInfo("dotnet") { RedirectStandardInput = true, RedirectStandardOutput = true, RedirectStandardError = true };
 		start.ArgumentList.Add(Path.Combine(AppContext.BaseDirectory, "example.dll"));
 		if (prefsFile != null) start.ArgumentList.Add(prefsFile);
 		using var process = Process.Start(start);
@@ -20,6 +32,6 @@ public static class Game {
 		string output = process.StandardOutput.ReadToEnd();
 		process.WaitForExit();
 		Assert.Equal("", errors.Result);
-		return output;
+		return output.Split("screen: ");
 	}
 }

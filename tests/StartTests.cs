@@ -4,8 +4,8 @@ public class StartTests {
 	[Fact]
 	public void StartShowsTheMainMenuAndAnEmptyHighScoreTable() {
 		var shown = Game.Run("wait 1", "show", "call ball switchScreen HighScores", "wait 1", "show");
-		Assert.StartsWith("screen: MainMenu", shown);
-		Assert.Contains("screen: HighScores\n", shown);
-		Assert.Contains("Canvas/HighScores/Texts: Player :  -- | Player :  -- | Player :  -- | Player :  -- | Player :  --\n", shown);
+		Assert.StartsWith("MainMenu\n", shown[1]);
+		Assert.StartsWith("HighScores\n", shown[2]);
+		Assert.Contains("Canvas/HighScores/Texts: Player :  -- | Player :  -- | Player :  -- | Player :  -- | Player :  --\n", shown[2]);
 	}
 }
