@@ -2281,6 +2281,8 @@ public class mainScript : MonoBehaviour {
 		PlayerPrefs.SetInt("bestScore",bestScore);
 	}
 	void callbackRestart(){
+		Time.timeScale = 1;
+		startGame();
 	}
 	void callbackQuit(){
 		quitToMainMenu();

@@ -19,6 +19,10 @@ public static class Game {
 	public static string Throw(int count, int first = 0) =>
 		"down 320 100\nup 640 700\n" + string.Concat(Enumerable.Range(first, count).Select(p => $"call ball fallTriggerOnExit {p}\n")) + "wait 5";
 
+	public static string Go(string screen) => $"call ball switchScreen {screen}\nwait 1";
+
+	public static string[] Screens(string[] shown) => shown.Skip(1).Select(b => b.Split('\n')[0]).ToArray();
+
 	public static string[] Run(params string[] commands) => RunWithPrefs(null, commands);
 
 	public static string[] RunWithPrefs(string prefsFile, params string[] commands) {
