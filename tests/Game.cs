@@ -23,6 +23,17 @@ public static class Game {
 
 	public static string[] Screens(string[] shown) => shown.Skip(1).Select(b => b.Split('\n')[0]).ToArray();
 
+	// gutter throws, each followed by a tap that closes the scorecard; a second ball knocks the pins that the first one left
+	public static string Throws(params int[] pins) {
+		string commands = "";
+		int first = -1;
+		foreach (int p in pins) {
+			commands += Throw(p, first < 0 ? 0 : first) + "\n" + Tap + "\n";
+			first = first < 0 && p < 10 ? p : -1;
+		}
+		return commands;
+	}
+
 	public static string[] Run(params string[] commands) => RunWithPrefs(null, commands);
 
 	public static string[] RunWithPrefs(string prefsFile, params string[] commands) {

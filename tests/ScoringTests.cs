@@ -3,17 +3,6 @@ using Xunit;
 using static Game;
 
 public class ScoringTests {
-	// each ball knocks the next pins down; a first ball that leaves pins standing is followed by a second one
-	static string Throws(params int[] pins) {
-		string commands = "";
-		int down = 0;
-		foreach (int p in pins) {
-			commands += Throw(p, down) + "\n" + Tap + "\n";
-			down = down == 0 && p < 10 ? p : 0;
-		}
-		return commands;
-	}
-
 	[Fact]
 	public void SparesAndStrikesAddTheirBonusBalls() {
 		var s = Run(Start(0, 1), Throws(7, 3, 5, 1, 10, 3, 4, 10, 10, 10, 2, 3), "call ball onClickScorecardArrow\nwait 1\nshow");
