@@ -9,15 +9,20 @@ using Xunit;
 public static class Game {
 	public const string Card = "Canvas/InGame/ScorecardParent/Scorecard/";
 	public const string Tap = "down 320 400\nup 320 400\nwait 1";
+	// a swipe up from the middle at full force, and the wait until it is scored
+	public const string Straight = "down 320 100\nup 320 700\nwait 5";
 
 	// from the main menu into a game; the help screen that comes first is closed by a tap
 	public static string Start(int mode, int players, params string[] names) =>
-		$"wait 1\ncall ball setGameMode {mode}\ncall ball setPlayerCount {players}\ncall ball switchScreen EnterName\nwait 1\n"
+		$"wait 1\ncall ball setGameMode {mode}\ncall ball setPlayerCount {players}\n{Go("EnterName")}\n"
 		+ string.Concat(names.Select((name, i) => $"type Canvas/EnterName/NamePlayer{i + 1} {name}\n")) + "call ball startGame\nwait 1\n" + Tap;
 
 	// a throw into the gutter, scored with these pins reported down by their fall triggers
 	public static string Throw(int count, int first = 0) =>
 		"down 320 100\nup 640 700\n" + string.Concat(Enumerable.Range(first, count).Select(p => $"call ball fallTriggerOnExit {p}\n")) + "wait 5";
+
+	// straight throws, each followed by a tap that closes the scorecard
+	public static string Strikes(int throws) => string.Concat(Enumerable.Repeat(Straight + "\n" + Tap + "\n", throws));
 
 	public static string Go(string screen) => $"call ball switchScreen {screen}\nwait 1";
 

@@ -86,10 +86,9 @@ public class MenuTests {
 	public void HighScoresKeepTheFiveBestNewAboveEqualAndNoZero() {
 		string prefs = Prefs("int\thighscoresVal0\t300", "string\thighscoresName0\tOld", "int\thighscoresVal1\t150", "string\thighscoresName1\tB",
 			"int\thighscoresVal2\t150", "string\thighscoresName2\tC", "int\thighscoresVal3\t100", "string\thighscoresName3\tD");
-		string strikes = string.Concat(Enumerable.Repeat("down 320 100\nup 320 700\nwait 5\n" + Tap + "\n", 12));
 		string zero = string.Concat(Enumerable.Repeat(Throw(0) + "\n" + Tap + "\n", 20));
 		var s = RunWithPrefs(prefs, Start(0, 1), zero, Back, Go("HighScores"), "show", Back, Go("ModeSelect"), Go("EnterName"),
-			"type Canvas/EnterName/NamePlayer1 DevTester\ncall ball startGame\nwait 1", strikes, "call ball startGame\nwait 1", strikes, Back, Go("HighScores"), "show");
+			"type Canvas/EnterName/NamePlayer1 DevTester\ncall ball startGame\nwait 1", Strikes(12), "call ball startGame\nwait 1", Strikes(12), Back, Go("HighScores"), "show");
 		Assert.Contains("Texts: Old :  300 | B :  150 | C :  150 | D :  100 | Player :  --\n", s[2]);
 		Assert.Contains("Texts: DevTester :  300 | DevTester :  300 | Old :  300 | B :  150 | C :  150\n", s[5]);
 	}

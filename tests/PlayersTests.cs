@@ -24,7 +24,7 @@ public class PlayersTests {
 		var s = Run(Start(0, 2, "Ann", "Bob"), Throws(new int[38]), Throws(10), "show", Throws(3, 4), "wait 1\nshow");
 		Assert.Equal("Bob", Banner(s[1]));
 		Assert.Contains("AllScoresText: Bob :  17 | Ann :  0\nCanvas/GameOver/Panels/PassNPlay/NameText: Bob\n", s[2]);
-		s = Run(Start(0, 2, "DevTester", "Bob"), string.Concat(Enumerable.Repeat("down 320 100\nup 320 700\nwait 5\n" + Tap + "\n", 24)), "wait 1\nshow");
+		s = Run(Start(0, 2, "DevTester", "Bob"), Strikes(24), "wait 1\nshow");
 		Assert.Contains("GameOver\nCanvas/GameOver/Panels/Draw: DRAW!\n", s[1]);
 	}
 
@@ -56,7 +56,7 @@ public class PlayersTests {
 	[Fact]
 	public void BallSelectionOpensByDoubleTapOrButtonAndDressesTheBall() {
 		var s = Run(Start(0, 1), "down 320 230\nup 320 230\ndown 320 230\nup 320 230\nwait 1\nshow\ndown 300 500\nmove 200 500\nup 200 500\nshow",
-			"call ball onClickBallSelectArrow 1\nwait 1\nshow\ncall ball onClickBallSelectOk\nwait 1", "down 320 100\nup 320 700\nwait 5\nshow", Tap,
+			"call ball onClickBallSelectArrow 1\nwait 1\nshow\ncall ball onClickBallSelectOk\nwait 1", Straight, "show", Tap,
 			"call ball onClickSelectBall\nwait 1\ndown 100 500\nmove 200 500\nup 200 500\nshow\ncall ball onClickBallSelectOk\nwait 1\nshow");
 		Assert.StartsWith("BallSelect\n", s[1]);
 		Assert.Contains("BallSelect/SetTitle: Set 1\nCanvas/BallSelect/RandomToggle: on\n", s[1]);

@@ -3,12 +3,9 @@ using Xunit;
 using static Game;
 
 public class ThrowTests {
-	const string Straight = "down 320 100\nup 320 700\nwait 5";
-
 	[Fact]
 	public void HelpComesFirstAndATapClosesIt() {
-		var s = Run("wait 1\ncall ball switchScreen ModeSelect\nwait 1\ncall ball setGameMode 0\ncall ball setPlayerCount 1",
-			"call ball switchScreen EnterName\nwait 1\ntype Canvas/EnterName/NamePlayer1 Ann\ncall ball startGame\nwait 1\nshow", Tap, "show");
+		var s = Run("wait 1", Go("ModeSelect"), "call ball setGameMode 0\ncall ball setPlayerCount 1", Go("EnterName"), "type Canvas/EnterName/NamePlayer1 Ann\ncall ball startGame\nwait 1\nshow", Tap, "show");
 		Assert.StartsWith("Help\n", s[1]);
 		Assert.StartsWith("InGame\n", s[2]);
 		Assert.Contains("NameBtn0/Text: Ann\n", s[2]);
@@ -52,9 +49,8 @@ public class ThrowTests {
 
 	[Fact]
 	public void PerfectGameEndsWithTheScoreHighScoresAndStats() {
-		string game = string.Concat(Enumerable.Repeat("down 320 100\nup 320 700\nwait 5\n" + Tap + "\n", 12)) + "wait 1\nshow";
-		var s = Run(Start(0, 1, "DevTester"), game, "call ball startGame\nwait 1", game, "call ball switchScreen HighScores\nwait 1\nshow",
-			"call ball switchScreen Stats\nwait 1\nshow");
+		string game = Strikes(12) + "wait 1\nshow";
+		var s = Run(Start(0, 1, "DevTester"), game, "call ball startGame\nwait 1", game, Go("HighScores"), "show", Go("Stats"), "show");
 		Assert.StartsWith("GameOver\n", s[1]);
 		Assert.Contains("SinglePlayer/ScoreText: 300\n", s[1]);
 		Assert.Contains("NewBestScore", s[1]);

@@ -13,6 +13,7 @@ namespace UnityEngine {
 
 	public class GameObject : Object {
 		internal static readonly List<GameObject> all = new List<GameObject>();
+		internal static IEnumerable<GameObject> roots => all.Where(g => g.transform.parent == null);
 		internal readonly List<Component> components = new List<Component>();
 		public string tag = "Untagged";
 		public int layer;
@@ -64,7 +65,7 @@ namespace UnityEngine {
 
 		// "a/b/c" is a path from a root object; only objects active in the hierarchy are found
 		public static GameObject Find(string path) {
-			IEnumerable<Transform> level = all.Where(g => g.transform.parent == null).Select(g => g.transform);
+			IEnumerable<Transform> level = roots.Select(g => g.transform);
 			GameObject found = null;
 			foreach (var part in path.Split('/')) {
 				found = level.FirstOrDefault(t => t.name == part && t.gameObject.activeSelf)?.gameObject;
@@ -221,7 +222,7 @@ namespace UnityEngine {
 
 	// what the start calls to run the scene
 	public static class Engine {
-		public static IEnumerable<GameObject> roots => GameObject.all.Where(g => g.transform.parent == null).ToList();
+		public static IEnumerable<GameObject> roots => GameObject.roots.ToList();
 
 		public static void RunFrame(float step) {
 			Time.frameCount++;
