@@ -62,10 +62,10 @@ public static class Program {
 		var ground = Box<BoxCollider>("levelParent/ground", 0, -0.5f, 75);
 		ground.size = new Vector3(9, 1, 80);
 		ground.gameObject.layer = 8;
-		foreach (int side in new[] { -1, 1 }) {
-			var gutter = Box<BoxCollider>("levelParent/gutterballTrigger" + side, side * 6.75f, 1, 75);
+		foreach (int side in new[] { -1, 1 }) {	// from behind the ball's start to just before the first pin
+			var gutter = Box<BoxCollider>("levelParent/gutterballTrigger" + side, side * 6.75f, 1, 62);
 			gutter.name = "gutterballTrigger";
-			gutter.size = new Vector3(2.5f, 4, 80);
+			gutter.size = new Vector3(2.5f, 4, 54);
 			gutter.isTrigger = true;
 		}
 		var end = Box<BoxCollider>("levelParent/endTrigger", 0, 1, 104);
@@ -203,6 +203,10 @@ public static class Program {
 				Input.escapeReleased = true;
 				Frame();
 				Input.escapeReleased = false;
+				break;
+			case "promo":	// stands in for the ad service, which shows the More Games promo
+				Make("Canvas/MoreGames").SetActive(true);
+				newGamePromo.promoActive = true;
 				break;
 			case "show":
 				output.WriteLine("screen: " + mainScript.curScreen);

@@ -1,6 +1,5 @@
 using System.IO;
 using System.Linq;
-using UnityEngine;
 using Xunit;
 using static Game;
 
@@ -118,14 +117,8 @@ public class MenuTests {
 	}
 
 	[Fact]
-	public void BackKeyClosesTheMoreGamesPromo() {
-		Program.BuildScene();
-		var promo = Engine.roots.First(r => r.name == "Canvas").transform.Cast<Transform>().First(t => t.name == "MoreGames").gameObject;
-		promo.SetActive(true);
-		newGamePromo.promoActive = true;
-		var shown = new StringWriter();
-		Program.Run(new StringReader("wait 1\nkey escape\nwait 1\nshow"), shown);
-		Assert.False(promo.activeSelf || newGamePromo.promoActive);
-		Assert.StartsWith("screen: MainMenu\n", shown.ToString());
+	public void BackKeyClosesTheMoreGamesPromoThenAsksToCloseTheGame() {
+		var s = Run("wait 1\npromo\nwait 1", Back, Back);
+		Assert.Equal(new[] { "MainMenu", "MessageBox" }, Screens(s));
 	}
 }

@@ -13,10 +13,13 @@ public class ThrowTests {
 
 	[Fact]
 	public void AimingDragMovesTheBallBeforeTheThrow() {
-		var s = Run(Start(0, 1), "down 320 100", string.Join("\n", Enumerable.Range(1, 8).Select(i => $"move {320 + i * 50} 100")), "up 720 100\nshow", Straight, "show");
+		var s = Run(Start(0, 1), "down 320 100", string.Join("\n", Enumerable.Range(1, 8).Select(i => $"move {320 + i * 50} 100")), "up 720 100\nshow", Straight, "show", Tap, "down 320 100\nup 640 700\nwait 5\nshow");
 		Assert.Contains("Front9", s[1]);
 		Assert.Contains("Front0", s[2]);
 		Assert.DoesNotContain("Front9", s[2]);
+		// a ball off centre that reaches the pins is no gutterball; one straight into the gutter is
+		Assert.DoesNotContain("GUTTERBALL", s[2]);
+		Assert.Contains("TermDisplay: GUTTERBALL!", s[3]);
 	}
 
 	[Fact]
