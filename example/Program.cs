@@ -46,7 +46,7 @@ public static class Program {
 
 	static Texture Texture(string name) => new Texture { name = name };
 
-	public static void BuildScene() {
+	static void BuildScene() {
 		Screen.width = 640;
 		Screen.height = 960;
 
@@ -169,7 +169,7 @@ public static class Program {
 	static void Frame() => Engine.RunFrame(frameStep);
 
 	// runs the commands, a frame first so that the scripts start; it ends with the input, or when the game quits
-	public static void Run(TextReader input, TextWriter output) {
+	static void Run(TextReader input, TextWriter output) {
 		Frame();
 		string line;
 		while (!Application.quitRequested && (line = input.ReadLine()) != null) {
