@@ -666,19 +666,19 @@ public class mainScript : MonoBehaviour {
 								thisTransform.SetPositionX(-ballOffsetLimit);
 							}
 						}
-						
-						// In spin-after-throw mode, the ball is thrown as soon as the finger moves
-						// up more than TAP_RECT_HEIGHT from the start, without waiting for
-						// release.
-						if(spinAfterThrow){
-							if(Input.mousePosition.y - tapStartPos.y > TAP_RECT_HEIGHT){
-								tapEndPos = Input.mousePosition;
-								tapEndTime = Time.timeSinceLevelLoad;
-								throwTheBall();
-							}
-						}
-
 					}
+					
+					// In spin-after-throw mode, the ball is thrown as soon as the finger moves
+					// up more than TAP_RECT_HEIGHT from the start, without waiting for
+					// release.
+					if(spinAfterThrow){
+						if(Input.mousePosition.y - tapStartPos.y > TAP_RECT_HEIGHT){
+							tapEndPos = Input.mousePosition;
+							tapEndTime = Time.timeSinceLevelLoad;
+							throwTheBall();
+						}
+					}
+
 				}
 			
 				// After the throw, sideways control acts on velocity. In spin-after-throw mode it
@@ -808,8 +808,9 @@ public class mainScript : MonoBehaviour {
 		}
 
 		
-		// This stops a pending end-of-throw reset from scoring into the new game.
+		// This stops a pending end-of-throw reset, or the CPU's throw, from playing into the new game.
 		CancelInvoke("resetBall");
+		StopAllCoroutines();
 		if(bGameComplete){
 			musicAudioSource.Stop();
 			musicPlayer.playNextTrack = true;
@@ -899,6 +900,7 @@ public class mainScript : MonoBehaviour {
 		hideCurrentTurnDisplay();
 		
 		CancelInvoke("resetBall");
+		StopAllCoroutines();
 		
 		menuBgObj.SetActive(true);
 		menuParticleObj.SetActive(true);
@@ -1904,12 +1906,15 @@ public class mainScript : MonoBehaviour {
 					tempIntList.Sort();
 					tempIntList.Reverse();
 					string[] tempPlayerNames = new string[4];
-					// Names are matched back to sorted scores by value. With equal scores, every
-					// matching row gets the last player holding that score.
+					bool[] tempNameUsed = new bool[4];
+					// Names are matched back to sorted scores by value. With equal scores, each
+					// matching row gets the next player holding that score.
 					for(i=0;i<4;i++){
 						for(j=0;j<4;j++){
-							if(tempIntList[i] == runningTotalScoreArray[j][9]){
+							if(tempIntList[i] == runningTotalScoreArray[j][9] && !tempNameUsed[j]){
 								tempPlayerNames[i] = playerNames[j];
+								tempNameUsed[j] = true;
+								break;
 							}
 						}
 					}

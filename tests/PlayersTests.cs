@@ -26,6 +26,9 @@ public class PlayersTests {
 		Assert.Contains("AllScoresText: Bob :  17 | Ann :  0\nCanvas/GameOver/Panels/PassNPlay/NameText: Bob\n", s[2]);
 		s = Run(Start(0, 2, "DevTester", "Bob"), Strikes(24), "wait 1\nshow");
 		Assert.Contains("GameOver\nCanvas/GameOver/Panels/Draw: DRAW!\n", s[1]);
+		// three players on the same score each keep their own name in the ranked list
+		s = Run(Start(0, 3, "Ann", "Bob", "Cy"), Throws(new int[60]), "wait 1\nshow");
+		Assert.Contains("AllScoresText: Ann :  0 | Bob :  0 | Cy :  0\n", s[1]);
 	}
 
 	[Fact]

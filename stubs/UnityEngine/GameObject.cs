@@ -187,6 +187,8 @@ namespace UnityEngine {
 
 		public void StartCoroutine(IEnumerator routine) => Resume(this, routine);
 
+		public void StopAllCoroutines() => coroutines.RemoveAll(c => c.owner == this);
+
 		static void Resume(MonoBehaviour owner, IEnumerator routine) {
 			try {
 				if (routine.MoveNext()) coroutines.Add((owner, routine, Time.timeSinceLevelLoad + ((routine.Current as WaitForSeconds)?.seconds ?? 0), Time.frameCount));
