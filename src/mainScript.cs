@@ -238,7 +238,7 @@ public class mainScript : MonoBehaviour {
 
 		screenWidth = Screen.width;
 		// screenMul converts pixels to the 320 px reference width. At 640 px it is 2.
-		screenMul = (float)screenWidth/screenRefWidth;
+		screenMul = screenWidth/screenRefWidth;
 		
 		GameObject.Find("Canvas/About/BuyAdFreeGame").SetActive(false);
 		GameObject.Find("Canvas/MainMenu/CloseGameBtn").SetActive(false);
@@ -848,7 +848,7 @@ public class mainScript : MonoBehaviour {
 		
 		cameraObjTransform.SetPositionZ(45f);
 		cameraObjTransform.SetPositionX(0f);
-		innerMeshTransform.transform.localEulerAngles = new Vector3(0,296,0);
+		innerMeshTransform.localEulerAngles = new Vector3(0,296,0);
 		ballGutterShadowObj.SetActive(false);
 		termDisplayObj.SetActive(false);
 		resetScoreArrays();
@@ -1031,7 +1031,7 @@ public class mainScript : MonoBehaviour {
 		for(i=0;i<21;i++){
 			scorecardScoreTexts[i].text = "";
 			if(eachShotScoreString[scorecardCurrentPlayer][i] != ""){
-				scorecardScoreTexts[i].text = ""+eachShotScoreString[scorecardCurrentPlayer][i];
+				scorecardScoreTexts[i].text = eachShotScoreString[scorecardCurrentPlayer][i];
 			}
 			if(i < 10){
 				scorecardTotalTexts[i].text = "";
@@ -1922,19 +1922,19 @@ public class mainScript : MonoBehaviour {
 							 tempPlayerNames[1] + " :  " + tempIntList[1] +
 							 (playerCount > 2 ? "\n" + tempPlayerNames[2] + " :  " + tempIntList[2] : "") +
 							 (playerCount > 3 ? "\n" + tempPlayerNames[3] + " :  " + tempIntList[3] : "");
-					gameOverPassNPlayNameText.text = playerNames[passNPlayWinner]+"";
+					gameOverPassNPlayNameText.text = playerNames[passNPlayWinner];
 				}
 			}
 		}else if(gameMode == GAME_MODES.VS_CPU){
 			if(runningTotalScoreArray[0][9] > runningTotalScoreArray[1][9]){
 				gameOverPanelVsCPU.SetActive(true);
-				gameOverVsCPUP1NameText.text = playerNames[0] + "";
+				gameOverVsCPUP1NameText.text = playerNames[0];
 				gameOverVsCPUScoreP1Text.text = ""+runningTotalScoreArray[0][9];
 				gameOverVsCPUScoreP2Text.text = ""+runningTotalScoreArray[1][9];
-				gameOverVsCPUWinnerNameText.text = playerNames[0]+"";
+				gameOverVsCPUWinnerNameText.text = playerNames[0];
 			}else if(runningTotalScoreArray[0][9] < runningTotalScoreArray[1][9]){
 				gameOverPanelVsCPU.SetActive(true);
-				gameOverVsCPUP1NameText.text = playerNames[0] + "";
+				gameOverVsCPUP1NameText.text = playerNames[0];
 				gameOverVsCPUScoreP1Text.text = ""+runningTotalScoreArray[0][9];
 				gameOverVsCPUScoreP2Text.text = ""+runningTotalScoreArray[1][9];
 				gameOverVsCPUWinnerNameText.text = "CPU";	
@@ -2030,7 +2030,7 @@ public class mainScript : MonoBehaviour {
 	/// resetBall reads the fallen count.
 	/// </summary>
 	void OnTriggerEnter(Collider collision){
-		if(collision.GetComponent<Collider>().name == "endTrigger"){
+		if(collision.name == "endTrigger"){
 			if(!ballReachedEnd){
 				ballReachedEnd = true;
 				showScorecard();
@@ -2041,7 +2041,7 @@ public class mainScript : MonoBehaviour {
 			}
 		}
 		// This flag is cleared only when a throw starts, so it covers the whole throw.
-		if(collision.GetComponent<Collider>().name == "gutterballTrigger"){
+		if(collision.name == "gutterballTrigger"){
 			enteredGutterballTrigger = true;
 			ballGutterShadowObj.SetActive(true);
 		}
