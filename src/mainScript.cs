@@ -250,12 +250,10 @@ public class mainScript : MonoBehaviour {
 		findGameObjectsAndComponents();
 		findUIObjectsAndComponents();
 
-		float screenwidth = Screen.width;
-		float screenheight = Screen.height;
 		// Height to width times 100, floored, is 133 for 4:3 screens, for example 960/720. On
 		// those, the scorecard is shrunk to 80% and its off-screen offset is scaled to match.
-		float result = Mathf.Floor((((screenheight/screenwidth)*100)));
-		if(result == 133f){
+		float heightToWidthPercent = Mathf.Floor(((float)Screen.height/screenWidth)*100);
+		if(heightToWidthPercent == 133f){
 			scorecardParentRectTransform.localScale = new Vector3(0.8f,0.8f,scorecardParentRectTransform.localScale.z);
 			scorecardTargetPosY *= 0.8f;
 			scorecardParentRectTransform.SetAnchoredPositionY(scorecardTargetPosY - (scorecardAnimValue*scorecardTargetPosY));
@@ -1353,12 +1351,11 @@ public class mainScript : MonoBehaviour {
 	}
 	
 	void setHighScoresText(){
-		string tempString =	highscoresNamesArray[0] + " :  "+ (highscoresArray[0] > 0 ? ""+highscoresArray[0] : "--") + "\n"+
+		highScoreText.text =	highscoresNamesArray[0] + " :  "+ (highscoresArray[0] > 0 ? ""+highscoresArray[0] : "--") + "\n"+
 							highscoresNamesArray[1] + " :  "+ (highscoresArray[1] > 0 ? ""+highscoresArray[1] : "--") + "\n"+
 							highscoresNamesArray[2] + " :  "+ (highscoresArray[2] > 0 ? ""+highscoresArray[2] : "--") + "\n"+
 							highscoresNamesArray[3] + " :  "+ (highscoresArray[3] > 0 ? ""+highscoresArray[3] : "--") + "\n"+
 							highscoresNamesArray[4] + " :  "+ (highscoresArray[4] > 0 ? ""+highscoresArray[4] : "--");
-		highScoreText.text = tempString;
 	}
 	
 	
@@ -1688,9 +1685,7 @@ public class mainScript : MonoBehaviour {
 			}
 		}
 		
-		float tempVal = ballSelectionObj.transform.localEulerAngles.y;
-		tempVal = Mathf.SmoothDampAngle(ballSelectionObj.transform.localEulerAngles.y,ballSelRotationTarget,ref ballSelRotationVel,0.3f);
-		ballSelectionObj.transform.SetLocalEulerAnglesY(tempVal);
+		ballSelectionObj.transform.SetLocalEulerAnglesY(Mathf.SmoothDampAngle(ballSelectionObj.transform.localEulerAngles.y,ballSelRotationTarget,ref ballSelRotationVel,0.3f));
 		
 		// The selected-ball marker uses two thresholds, 3 and 3.1, so it does not flicker at one
 		// speed.
