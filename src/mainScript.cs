@@ -1323,12 +1323,12 @@ public class mainScript : MonoBehaviour {
 		for(i=0;i<5;i++){
 			if(PlayerPrefs.HasKey("highscoresVal"+i)){
 				if(PlayerPrefs.GetInt("highscoresVal"+i) <= tempHighScore){	//save the highscore if existing score is less than the new score, new score has to be greater than 0
-					int tempHighscore2 = PlayerPrefs.GetInt("highscoresVal"+i);
-					string tempHighscoreName2 = PlayerPrefs.GetString("highscoresName"+i);
+					int displacedHighScore = PlayerPrefs.GetInt("highscoresVal"+i);
+					string displacedHighScoreName = PlayerPrefs.GetString("highscoresName"+i);
 					PlayerPrefs.SetInt("highscoresVal"+i,tempHighScore);
 					PlayerPrefs.SetString("highscoresName"+i,tempHighScoreName);
-					tempHighScore = tempHighscore2;
-					tempHighScoreName = tempHighscoreName2;
+					tempHighScore = displacedHighScore;
+					tempHighScoreName = displacedHighScoreName;
 				}
 			}else{
 				// An empty slot only takes a positive score. After filling it, the carried value
@@ -1972,11 +1972,11 @@ public class mainScript : MonoBehaviour {
 	
 	
 	//pin and ball trigger stuff
-	public void fallTriggerOnExit(int pinName){
+	public void fallTriggerOnExit(int pinNumber){
 		// Each pin counts once per rack. fallenArray is only cleared in resetPins.
-		if(fallenArray[pinName] == 0){
-			uiPinsDisplayObjArray[pinName].SetActive(false);
-			fallenArray[pinName] = 1;
+		if(fallenArray[pinNumber] == 0){
+			uiPinsDisplayObjArray[pinNumber].SetActive(false);
+			fallenArray[pinNumber] = 1;
 			totalFallenPins++;
 			if(totalFallenPins == 10 && soundCheersEnabled){	//strike spare cheers, if sound on, if cheers on
 				if(curShot == 0){
@@ -2024,8 +2024,8 @@ public class mainScript : MonoBehaviour {
 	/// The end trigger is handled once per throw. Scoring waits 3.5 s so the pins can settle before
 	/// resetBall reads the fallen count.
 	/// </summary>
-	void OnTriggerEnter(Collider collision){
-		if(collision.name == "endTrigger"){
+	void OnTriggerEnter(Collider other){
+		if(other.name == "endTrigger"){
 			if(!ballReachedEnd){
 				ballReachedEnd = true;
 				showScorecard();
@@ -2036,7 +2036,7 @@ public class mainScript : MonoBehaviour {
 			}
 		}
 		// This flag is cleared only when a throw starts, so it covers the whole throw.
-		if(collision.name == "gutterballTrigger"){
+		if(other.name == "gutterballTrigger"){
 			enteredGutterballTrigger = true;
 			ballGutterShadowObj.SetActive(true);
 		}
